@@ -1,0 +1,6 @@
+public enum BridgeState
+{
+    IntialSteady,
+    Rotating,
+    Landed
+}

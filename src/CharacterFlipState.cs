@@ -1,0 +1,5 @@
+public enum CharacterFlipState
+{
+    NotFlipped,
+    Flipped
+}

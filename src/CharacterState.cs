@@ -1,0 +1,8 @@
+public enum CharacterState
+{
+    Idle,
+    WalkingtostartPoint,
+    WalkingtoNextBuilding,
+    WalkingtoNextStartPoint,
+    dead
+}

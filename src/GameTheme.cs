@@ -1,0 +1,5 @@
+public enum GameTheme
+{
+    Day,
+    Night
+}
