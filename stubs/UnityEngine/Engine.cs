@@ -329,6 +329,20 @@ namespace UnityEngine
 			return go;
 		}
 
+		/// <summary>As Unity's serializer does, a script's serialized lists, arrays and strings are never null.</summary>
+		internal static void InitSerialized(Component c)
+		{
+			if (!(c is MonoBehaviour)) return;
+			for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.GetValue(c) != null || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+					if (f.FieldType == typeof(string)) f.SetValue(c, "");
+					else if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+					else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(f.FieldType));
+				}
+		}
+
 		static void CopyFields(object from, object to, Dictionary<Object, Object> map)
 		{
 			bool script = from is MonoBehaviour || !(from is Component);

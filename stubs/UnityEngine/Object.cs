@@ -79,6 +79,7 @@ namespace UnityEngine
 			}
 			var c = (Component)Activator.CreateInstance(type);
 			AddInternal(c);
+			Engine.InitSerialized(c);
 			if (c is Behaviour b && activeInHierarchy) Engine.Wake(b);
 			return c;
 		}
