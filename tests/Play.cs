@@ -14,15 +14,23 @@ public static class Play
 	static Dictionary<FieldInfo, object> initial;
 
 	/// <summary>A new run; a fresh data folder unless one is given (to start again on saved data).</summary>
-	public static Session Start(string dataDir = null)
+	public static Session Start(string dataDir = null, Action saved = null)
 	{
 		dataDir ??= Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dataDir);
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
+		Log = new StringWriter();
+		Console.SetOut(Log);
 		Engine.Reset();
 		ResetStatics();
+		saved?.Invoke();
 		return new Session();
 	}
+
+	/// <summary>What the run wrote to standard output (Debug.Log, the stand-ins' logs).</summary>
+	public static StringWriter Log;
+
+	public static bool Shown<T>() where T : View => UIManager.GetView<T>().GetComponent<Canvas>().enabled;
 
 	// The game's static flags go back to their first values, and handlers of destroyed objects
 	// leave its static events, as if the program had started again.
@@ -51,19 +59,22 @@ public static class Play
 	/// <summary>Frames to hold for a bridge of at least this length (1.15 after the first frame, 0.15 more each).</summary>
 	public static int FramesFor(float length) => Math.Max(1, (int)Math.Ceiling((length - 1f) / 0.15f - 1e-4));
 
-	/// <summary>Holds for a bridge whose tip comes down at this share of the next roof (0 near edge, 1 far edge; outside misses), then waits till play goes on or the run ends.</summary>
-	public static void Round(Session s, float share)
+	/// <summary>Holds for a bridge whose tip comes down this far from the middle of the next roof (the roof
+	/// is 1.2 wide; gift boxes lie 0.2 to 0.4 each side, the perfect zone 0.1), then waits till play goes
+	/// on or the run ends.</summary>
+	public static void Round(Session s, float fromMiddle)
 	{
-		Vector3 foot = s.Game.Bridge.transform.position;
 		Building next = Next(s);
-		float near = next.TargetPoint.position.x - foot.x, far = next.BridgePoint.position.x - foot.x;
-		s.Hold(FramesFor(near + share * (far - near)));
+		float middle = (next.TargetPoint.position.x + next.BridgePoint.position.x) / 2;
+		s.Hold(Math.Max(1, (int)Math.Round((middle + fromMiddle - s.Game.Bridge.transform.position.x - 1f) / 0.15f)));
 		Settle(s);
 	}
 
-	/// <summary>Waits till input is open again or the run has ended.</summary>
+	public const float Plain = -0.5f, Miss = 1f;
+
+	/// <summary>Waits till input is open again or the hero falls.</summary>
 	public static void Settle(Session s) =>
-		Until(() => (InputManager.GameInput && s.Scene.Hero.characterState == CharacterState.Idle) || UIManager.GetView<GameOverView>().GetComponent<Canvas>().enabled || s.Game.character.characterState == CharacterState.dead);
+		Until(() => (InputManager.GameInput && s.Scene.Hero.characterState == CharacterState.Idle) || s.Scene.Hero.GetComponent<Rigidbody2D>().bodyType == RigidbodyType2D.Dynamic);
 
 	/// <summary>Every building GameManager makes from now on is this prefab, 3 units on from the last.</summary>
 	public static void NextBuildings(Session s, int prefab)

@@ -16,12 +16,12 @@ public class RoundTests
 		Play.StartPlaying(s);
 		Assert.Contains("[GamePlayView]", s.Describe());
 
-		Play.Round(s, 0.5f);
+		Play.Round(s, Play.Plain);
 		Assert.Equal(1, DataManager.me.Score);
 		Assert.Equal("1", DataManager.me.gameplay_highScore_text.text);
 		Assert.Equal(3, s.Game.BuildingParent.childCount);
 		float cameraX = Camera.main.transform.position.x;
-		Play.Round(s, 0.5f);
+		Play.Round(s, Play.Plain);
 		Assert.Equal(2, DataManager.me.Score);
 		Assert.True(Camera.main.transform.position.x > cameraX);
 
@@ -41,12 +41,12 @@ public class RoundTests
 		Session s = Play.Start();
 		Play.NextBuildings(s, prefab);
 		Play.StartPlaying(s);
-		Play.Round(s, 0.5f);
+		Play.Round(s, Play.Plain);
 		Assert.Equal(step, s.Game.nextBuildingHieght);
 		Assert.Equal(NextBuildingHieght.normal == NextBuildingHieght.equal, true);
 		GameObject bridge = s.Game.Bridge;
 		Building next = Play.Next(s);
-		Play.Round(s, 0.5f);
+		Play.Round(s, Play.Plain);
 		Assert.Equal(2, DataManager.me.Score);
 		Assert.Equal(270, Mathf.RoundToInt(bridge.transform.eulerAngles.z));
 		Assert.Equal(next.BridgePoint.position.y, s.Scene.Hero.transform.position.y, 3);
@@ -59,7 +59,7 @@ public class RoundTests
 		Session s = Play.Start();
 		Play.NextBuildings(s, 1);
 		Play.StartPlaying(s);
-		Play.Round(s, 0.5f);
+		Play.Round(s, Play.Plain);
 		Assert.Equal(NextBuildingHieght.tall, s.Game.nextBuildingHieght);
 		Bridge bridge = s.Game.Bridge.GetComponent<Bridge>();
 		Building next = Play.Next(s);
@@ -80,7 +80,7 @@ public class RoundTests
 		Session s = Play.Start();
 		Play.NextBuildings(s, 1);
 		Play.StartPlaying(s);
-		Play.Round(s, 0.5f);
+		Play.Round(s, Play.Plain);
 		Bridge bridge = s.Game.Bridge.GetComponent<Bridge>();
 		s.Hold(Play.FramesFor(bridge.BridgeLimit) - 2);
 		Play.Settle(s);

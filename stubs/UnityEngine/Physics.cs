@@ -103,7 +103,7 @@ namespace UnityEngine
 			float dt = Time.deltaTime;
 			foreach (var body in Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody2D>()).ToList())
 			{
-				if (body.bodyType != RigidbodyType2D.Dynamic) continue;
+				if (body.bodyType != RigidbodyType2D.Dynamic) { body.velocity = Vector2.zero; continue; }
 				body.velocity = body.velocity + new Vector2(0, -Gravity * body.gravityScale * dt);
 				body.transform.position += (Vector3)(body.velocity * dt);
 			}
