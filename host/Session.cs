@@ -118,6 +118,9 @@ public class Session
 			sb.Append(", bridge " + F(Game.Bridge.transform.localScale.y) + " " + Game.Bridge.GetComponent<Bridge>()?.bridgeState);
 			sb.Append(", next building from the bridge's foot: near " + F(next.TargetPoint.position.x - foot.x) + " far " + F(next.BridgePoint.position.x - foot.x)
 				+ " top " + F(next.BridgePoint.position.y - foot.y) + " (" + Game.nextBuildingHieght + ")");
+			GiftBox gift = next.GetComponentInChildren<GiftBox>();
+			if (gift != null) sb.Append(", gift box at " + F(gift.transform.position.x - foot.x));
+			foreach (Transform star in Game.StarParent) sb.Append(", star at " + F(star.position.x - foot.x) + " " + F(star.position.y - foot.y));
 		}
 		return sb.ToString();
 	}

@@ -31,6 +31,8 @@ public class BuildingStars : MonoBehaviour
 	{
 		Vector3 vector3 = Camera.main.ScreenToWorldPoint (DataManager.me.star_GamePlay_text.rectTransform.position);
 		gameObject.GetComponent<CoinCollectionAnimation> ().Play ();
+		// The coin flight lasts one second; the star's value is added when it ends.
+		Invoke ("FadeStar", 1f);
 	}
 
 	void FadeStar ()

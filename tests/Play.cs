@@ -64,10 +64,15 @@ public static class Play
 	/// on or the run ends.</summary>
 	public static void Round(Session s, float fromMiddle)
 	{
+		s.Hold(FramesTo(s, fromMiddle));
+		Settle(s);
+	}
+
+	public static int FramesTo(Session s, float fromMiddle)
+	{
 		Building next = Next(s);
 		float middle = (next.TargetPoint.position.x + next.BridgePoint.position.x) / 2;
-		s.Hold(Math.Max(1, (int)Math.Round((middle + fromMiddle - s.Game.Bridge.transform.position.x - 1f) / 0.15f)));
-		Settle(s);
+		return Math.Max(1, (int)Math.Round((middle + fromMiddle - s.Game.Bridge.transform.position.x - 1f) / 0.15f));
 	}
 
 	public const float Plain = -0.5f, Miss = 1f;

@@ -11,6 +11,7 @@ public class RoundTests
 	{
 		Session s = Play.Start();
 		string dir = Environment();
+		Play.NextBuildings(s, 0);
 		Assert.Contains("[MainMenuView]", s.Describe());
 		Assert.Equal("Helmet1", s.Scene.Hero.GetComponent<CharacterAnimation>().skeleton.GetAttachmentName("Helmet"));
 		Play.StartPlaying(s);

@@ -123,9 +123,7 @@ public class RunEndTests
 	{
 		Session s = Play.Start();
 		Play.StartPlaying(s);
-		Vector3 foot = s.Game.Bridge.transform.position;
-		Building next = Play.Next(s);
-		s.Hold(Play.FramesFor((next.TargetPoint.position.x + next.BridgePoint.position.x) / 2 - foot.x));
+		s.Hold(Play.FramesTo(s, Play.Plain));
 		Play.Until(() => s.Scene.Hero.characterState == CharacterState.WalkingtoNextBuilding);
 		int done = 0;
 		foreach (int at in taps) { s.Frames(at - done); s.Hold(1); done = at + 2; }
