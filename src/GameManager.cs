@@ -111,6 +111,7 @@ public class GameManager : MonoBehaviour
 			ContinueGame; //method to continue the game after firework animation, called after the last bridge move to next position
 		GiftBox.firework += PlayFireWorkSoundMethod;
 		Character.characterReached += ChangeBuildingStates;
+		Character.characterRescued += ShowRescueBanner;
 	}
 
 	private void OnDisable()
@@ -118,6 +119,16 @@ public class GameManager : MonoBehaviour
 		Character.characterStartwalking -= ContinueGame;
 		GiftBox.firework -= PlayFireWorkSoundMethod;
 		Character.characterReached -= ChangeBuildingStates;
+		Character.characterRescued -= ShowRescueBanner;
+	}
+
+	/// <summary>
+	/// The rescue banner rises over the hero, then announces the next level.
+	/// </summary>
+	void ShowRescueBanner()
+	{
+		GameObject banner = Instantiate(ChracterRescueTextPrefab);
+		banner.transform.position = character.transform.position + new Vector3(0, 2f, 0);
 	}
 
 	void CheckLanding_OnGoodLanding()

@@ -179,6 +179,7 @@ namespace UnityEngine
 					if (nowActive && g.activeInHierarchy) Wake(b);
 					else if (!nowActive)
 					{
+						foreach (var body in g.GetComponents<Rigidbody2D>()) body.velocity = Vector2.zero;
 						Disable(b);
 						foreach (var co in coroutines.Where(c => c.owner == b).ToList()) Stop(co);
 					}

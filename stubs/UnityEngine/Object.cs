@@ -77,6 +77,11 @@ namespace UnityEngine
 				if (type == typeof(RectTransform) && !(transform is RectTransform)) transform.BecomeRect();
 				return transform;
 			}
+			if (type == typeof(Rigidbody2D) && GetComponent<Rigidbody2D>() != null)
+			{
+				Debug.LogError("Can't add Rigidbody2D to " + name + ": it has one already");
+				return null;
+			}
 			var c = (Component)Activator.CreateInstance(type);
 			AddInternal(c);
 			Engine.InitSerialized(c);
