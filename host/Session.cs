@@ -58,6 +58,7 @@ public class Session
 		Input.KeysHeld.Add(key);
 		Frames(1);
 		Input.KeysHeld.Remove(key);
+		Frames(1);
 	}
 
 	/// <summary>Runs one typed command; false when it isn't one.</summary>
@@ -103,13 +104,16 @@ public class Session
 			sb.Append("[" + view.name + "]");
 			foreach (var t in view.GetComponentsInChildren<Text>().Where(t => t.text != ""))
 				sb.Append(" " + (t.transform.parent == view.transform ? "" : t.transform.parent.name + "/") + t.name + ": " + t.text + ";");
-			foreach (var popup in view.GetComponentsInChildren<Image>().Where(i => i.name.Contains("Popup") || i.name.Contains("Message")))
+			foreach (var popup in view.GetComponentsInChildren<Image>().Where(i => i.name.Contains("Popup") || i.name.Contains("Message") || i.name.Contains("Off")))
 				sb.Append(" (" + popup.name + ")");
+			foreach (var button in view.GetComponentsInChildren<Button>().Where(b => !b.interactable))
+				sb.Append(" (" + button.name + " off)");
 			sb.AppendLine();
 		}
 		Character hero = Scene.Hero;
 		Vector3 h = hero.transform.position;
 		sb.Append("hero " + hero.characterState + (hero.characterFlipState == CharacterFlipState.Flipped ? " flipped" : "") + " at (" + F(h.x) + ", " + F(h.y) + ")");
+		sb.Append(", " + hero.char_Animation.skeleton?.GetAttachmentName("Helmet"));
 		sb.Append(", score " + DataManager.me.Score + ", best " + DataManager.me.BestScore + ", stars " + DataManager.me.CurrentStar + ", friends " + DataManager.me.TotalRescuedFriends);
 		if (Game.Bridge != null && Game.CurrentBuilding != null)
 		{

@@ -30,8 +30,20 @@ public class DailyRewards : MonoBehaviour
     {
         MyDebug.LogRed("Debuggg");
         
+        UpdateRewardedValue();
         dailyRewardButton.interactable = false;
+        dailyRewardButton.onClick.AddListener(CollectReward);
         DailyRewardButton();
+    }
+
+    /// <summary>
+    /// The reward button pays the coins worked out at start into the stars, once.
+    /// </summary>
+    void CollectReward()
+    {
+        DataManager.me.CurrentStar += Collectcoins;
+        Collectcoins = 0;
+        dailyRewardButton.interactable = false;
     }
     public void UpdateRewardedValue()
     {

@@ -40,6 +40,8 @@ public class MainMenuView : View {
     }
 
     private void BackkeyClicked () {
+        // With the store panel open, back only slides the panel out.
+        if (UIManager.GetView<IAPScreenView>().GetComponent<Canvas>().enabled) return;
         Application.Quit ();
     }
 
