@@ -126,6 +126,10 @@ public class Session
 			if (gift != null) sb.Append(", gift box at " + F(gift.transform.position.x - foot.x));
 			foreach (Transform star in Game.StarParent) sb.Append(", star at " + F(star.position.x - foot.x) + " " + F(star.position.y - foot.y));
 		}
+		Transform common = Game.CommonBackground.transform;
+		sb.AppendLine().Append("scenery: night sky " + F(common.Find("NightSky").GetComponent<SpriteRenderer>().color.a) + ", sun " + F(common.Find("Sun").eulerAngles.z)
+			+ ", moon " + F(common.Find("Moon").eulerAngles.z) + ", rain " + F(Game.rainScript.RainIntensity) + (Game.snowParticle.isPlaying ? ", snowing" : "")
+			+ ", balloon y " + F(common.Find("Balloon").position.y) + ", plane x " + F(common.Find("Plane").position.x));
 		return sb.ToString();
 	}
 }
