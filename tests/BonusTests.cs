@@ -105,6 +105,7 @@ public class BonusTests
 	public void NoStarsWhileTheyAreDisabledInTheStorePanel()
 	{
 		Session s = Play.Start();
+		Play.NextBuildings(s, 0);
 		s.Game.collectableManager.collectableChances = 10;
 		Assert.True(s.Click("IAP_Panel_Btn"));
 		Assert.True(s.Click("DisableStar_Btn"));
