@@ -51,7 +51,6 @@ namespace UnityEngine
 	{
 		public Collider2D collider { get; internal set; }
 		public Vector2 point { get; internal set; }
-		public float distance { get; internal set; }
 		public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
 	}
 
@@ -180,7 +179,7 @@ namespace UnityEngine
 				if (t.HasValue && t.Value <= distance && t.Value < bestT)
 				{
 					bestT = t.Value;
-					best = new RaycastHit2D { collider = c, point = origin + dir * t.Value, distance = t.Value };
+					best = new RaycastHit2D { collider = c, point = origin + dir * t.Value };
 				}
 			}
 			return best;

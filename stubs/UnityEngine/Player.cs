@@ -20,7 +20,7 @@ namespace UnityEngine
 		internal static void Reset() { elapsed = 0; timeScale = 1f; deltaTime = 0; }
 	}
 
-	public enum KeyCode { None, Space, Escape, C, Return, Backspace, LeftArrow, RightArrow, UpArrow, DownArrow }
+	public enum KeyCode { None, Space, Escape, C }
 
 	public static class Input
 	{
@@ -110,7 +110,6 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
 		public static Camera main => Engine.objects.Where(g => g.tag == "MainCamera" && g.activeInHierarchy)
 			.Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);

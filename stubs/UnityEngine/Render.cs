@@ -20,9 +20,8 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) =>
-			new Sprite { texture = texture, name = "Sprite" };
+			new Sprite { name = "Sprite" };
 	}
 
 	public enum TextureFormat { RGB24, RGBA32 }
