@@ -46,9 +46,11 @@ public class SceneryTests
 		Session s = Play.Start();
 		Transform balloon = Common(s, "Balloon"), plane = Common(s, "Plane"), clouds = Common(s, "Clouds");
 		var logo = Object().pixels;
-		s.Frames(60 * 10);
+		// The plane's first flight starts 1.5 to 4.5 s in and lasts 8 s, so it may be parked again at 10 s.
+		float planeFurthest = plane.position.x;
+		for (int i = 0; i < 60 * 10; i++) { s.Frames(1); planeFurthest = System.Math.Max(planeFurthest, plane.position.x); }
 		Assert.True(balloon.position.y > -8f);
-		Assert.True(plane.position.x > -12f);
+		Assert.True(planeFurthest > -12f);
 		Assert.Single(logo, p => p.sprite?.name == "white");
 		s.Frames(60 * 20);
 		Assert.True(plane.position.x == -12f || plane.position.x < 12f);
@@ -117,7 +119,10 @@ public class SceneryTests
 		Assert.Equal(new Vector3(5, 4, 0), cursor.position);
 		s.Hold(1);
 		Assert.Contains("Leaderboards:", Play.Log.ToString());
+		Assert.True(target.transform.localScale.x < 1f);
+		s.Frames(10);
 		Assert.Equal(1f, target.transform.localScale.x, 3);
+		Assert.Empty(Engine.Errors);
 		Input.mousePosition = new Vector3(100, 100, 0);
 		s.Frames(2);
 		int length = Play.Log.ToString().Length;
