@@ -197,7 +197,7 @@ public class Bridge : MonoBehaviour
     /// </summary>
     private void OnCollisionEnter2D(Collision2D collision)
     {
-        if (collision.collider.CompareTag("Building"))
+        if (collision.collider.CompareTag("Building") && bridgeState == BridgeState.Rotating)
         {
             isCollided = true;
             bridgeState = BridgeState.Landed;
@@ -213,7 +213,7 @@ public class Bridge : MonoBehaviour
             if(other.gameObject.CompareTag("SlowDownZone"))
                 this.BridgeRotateSpeed=50;
         }
-        if (other.gameObject.CompareTag("Building"))
+        if (other.gameObject.CompareTag("Building") && bridgeState == BridgeState.Rotating)
         {
             SoundManager.instance.PlayBridgeCollideSound();
             isCollided = true;

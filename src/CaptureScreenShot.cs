@@ -11,7 +11,7 @@ public class CaptureScreenShot : MonoBehaviour
         // files.
         if (Input.GetKey(KeyCode.C))
         {
-            ScreenCapture.CaptureScreenshot("Demo" + i + ".jpeg");
+            ScreenCapture.CaptureScreenshot("Demo" + i + ".png");
             i++;
         }
     }

@@ -48,7 +48,7 @@ public class CheckLanding : MonoBehaviour
                     MyDebug.LogYellow("Landed Perfectly");
 
                 }
-                if (IsOnGift() && GameManager.LookForIsLastBridgePerfect)
+                if (GameManager.LookForIsLastBridgePerfect && IsOnGift())
                 {
 
                     GameManager.LookForIsLastBridgePerfect = false;

@@ -42,7 +42,7 @@ public class CoinCollectionAnimation : MonoBehaviour
         tempMid = (targetPos.y + coinStartPos.position.y) / 2;
 
         Vector3 bgMidPoint = BackgroundManager.me.midPoint.transform.position;
-        midPos = bgMidPoint + new Vector3((UnityEngine.Random.Range(0, 100) < 50) ? UnityEngine.Random.Range(-1.5f, .75f) : UnityEngine.Random.Range(.75f, 1.5f), tempMid, 0f);
+        midPos = bgMidPoint + new Vector3((UnityEngine.Random.Range(0, 100) < 50) ? UnityEngine.Random.Range(-1.5f, -.75f) : UnityEngine.Random.Range(.75f, 1.5f), tempMid, 0f);
 
         coinPoint[0] = coinStartPos.position;
         coinPoint[1] = midPos;

@@ -32,13 +32,14 @@ public class DailyRewardSystem : MonoBehaviour {
             SpinButton.interactable = true;
             return;
         }
-        // Day and month only, with no year, so the stored values are compared within a year.
+        // Day and month only, with no year: any other stored month was an earlier one, this year
+        // or last, so its day no longer counts.
         currentDate = int.Parse(System.DateTime.Now.ToString("dd"));
         currentMonth = int.Parse(System.DateTime.Now.ToString("MM"));
         if (DataManager.me.LastClaimedMonth == currentMonth) {
             CheckRewardsOnDateBasis();
         }
-        else if (DataManager.me.LastClaimedMonth < currentMonth) {
+        else if (DataManager.me.LastClaimedMonth != currentMonth) {
             DataManager.me.LastClaimedDate = 0;
             CheckRewardsOnDateBasis();
         }

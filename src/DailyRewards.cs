@@ -82,8 +82,8 @@ public class DailyRewards : MonoBehaviour
         oldMonth = PlayerPrefs.GetInt("Dailyrewardmonth");
         
 
-        // Only day-of-month and month numbers are compared, so a difference of one in either is
-        // taken as the next day.
+        // Only day-of-month and month numbers are compared: a day's difference of one within the
+        // month, or a move to the next month (December to January too), is taken as the next day.
         int diffrenceDate = currentDate - oldDate;
         int diffrenceMonth = currentMonth - oldMonth;
 
@@ -100,12 +100,12 @@ public class DailyRewards : MonoBehaviour
         else
         if (diffrenceDate!= 0)
         {
-            if(Mathf.Abs(diffrenceDate) == 1)
+            if(Mathf.Abs(diffrenceDate) == 1 && diffrenceMonth == 0)
             {
                 
                 DailyReward();
             }
-            else if(Mathf.Abs(diffrenceMonth) == 1)
+            else if(Mathf.Abs(diffrenceMonth) == 1 || diffrenceMonth == -11)
             {
                 // Once the multiplier has reached 64 or more, the streak restarts at 1.
                 if(PlayerPrefs.GetInt("Count") < 65)
@@ -161,7 +161,7 @@ public class DailyRewards : MonoBehaviour
 
         }
 
-        else if(Mathf.Abs(diffrenceMonth) == 1 && PlayerPrefs.GetInt("Count") < 65)
+        else if(diffrenceMonth != 0)
         {
             if(Mathf.Abs(diffrenceDate) == 0)
             {

@@ -501,6 +501,7 @@ public class GameManager : MonoBehaviour
 		         CurrentBuilding.GetComponent<Building>().BridgePoint.position.y)
 		{
 			nextBuildingHieght = NextBuildingHieght.small;
+			isNextBuildingTall = false;
 			MyDebug.LogPurple("Small Building");
 		}
 
@@ -1017,6 +1018,7 @@ public class GameManager : MonoBehaviour
 		g.transform.position =  firstBridgePoint;
 		genratedBridges.Add(g);
 		Bridge = g;
+		ChildBridge = g.GetComponent<Bridge>().ChildBridge;
 		 Camera.main.transform.position = CameraInitialPoint;
 		// These match the field initialisers, so the first bridge after a restart behaves like the
 		// first bridge after Start.

@@ -77,12 +77,13 @@ public class NativeSharing : MonoBehaviour
         yield return new WaitForEndOfFrame();
         // RGB24 without mipmaps, screen-sized, for example 1080x1920.
         Texture2D screenshot = new Texture2D((int)width, (int)height, TextureFormat.RGB24, false);
-        screenshot.ReadPixels(new Rect(0.5f, 0.5f, width, height), 0, 0, false);
+        screenshot.ReadPixels(new Rect(0, 0, width, height), 0, 0, false);
         // Apply uploads the read pixels so the sprite made from this texture shows them.
         screenshot.Apply();
         if (isGameover)
         {
             Save_Screenshot(screenshot, true);
+            Destroy(screenshot);
         }
         else
         {

@@ -30,13 +30,17 @@ public class BonusTests
 	{
 		Session s = Play.Start();
 		Play.StartPlaying(s);
-		int landings = 0;
+		int landings = 0, gifts = 0;
 		CheckLanding.OnPerfectLanding += () => landings++;
+		CheckLanding.OnGiftLanding += () => gifts++;
 		CheckLanding tip = s.Game.Bridge.GetComponentInChildren<CheckLanding>();
 		tip.transform.position = Play.Next(s).transform.position;
+		// A gift box on the perfection point: the perfect landing takes the one bonus.
+		Object.Instantiate(s.Game.GiftBoxPrefab[0], s.Game.CurrentBuilding.transform).transform.position = tip.transform.position;
 		Assert.True(tip.IsOnBuilding());
 		Assert.True(tip.IsOnBuilding());
 		Assert.Equal(1, landings);
+		Assert.Equal(0, gifts);
 		Assert.False(GameManager.LookForIsLastBridgePerfect);
 	}
 

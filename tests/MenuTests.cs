@@ -163,12 +163,13 @@ public class MenuTests
 	[InlineData("same day", false)]
 	[InlineData("an earlier day", true)]
 	[InlineData("a new month", true)]
+	[InlineData("a later month last year", true)]
 	public void WheelOpensOnceADay(string when, bool open)
 	{
 		Session s = Play.Start(null, () =>
 		{
-			PlayerPrefs.SetInt("LastClamiedMonth", when == "a new month" ? Month - 1 : Month);
-			PlayerPrefs.SetInt("LastClamiedDate", when == "same day" ? Today : when == "a new month" ? 31 : Today - 1);
+			PlayerPrefs.SetInt("LastClamiedMonth", when == "a new month" ? Month - 1 : when == "a later month last year" ? Month % 12 + 1 : Month);
+			PlayerPrefs.SetInt("LastClamiedDate", when == "same day" || when == "a later month last year" ? Today : when == "a new month" ? 31 : Today - 1);
 		});
 		Assert.True(s.Click("SpinWheel"));
 		Assert.Equal(open, s.Click("Spin_Btn"));

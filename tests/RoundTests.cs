@@ -66,6 +66,7 @@ public class RoundTests
 		Building next = Play.Next(s);
 		Assert.Equal(Vector3.Distance(bridge.transform.position, next.TargetPoint.position), bridge.BridgeLimit, 3);
 		int extra = Mathf.RoundToInt(0.6f / (0.05f * bridge.BridgeLimit));
+		Play.NextBuildings(s, 2);
 		s.Hold(Play.FramesFor(bridge.BridgeLimit) + extra);
 		Assert.Equal(bridge.BridgeLimit, bridge.transform.localScale.y, 3);
 		GameObject child = bridge.ChildBridge;
@@ -73,6 +74,12 @@ public class RoundTests
 		Assert.Equal(2, DataManager.me.Score);
 		Assert.Equal(270, Mathf.RoundToInt(child.transform.eulerAngles.z));
 		Assert.Equal(next.BridgePoint.position.y, s.Scene.Hero.transform.position.y, 3);
+
+		// A lower roof after the taller one is checked on the main bridge again.
+		Assert.Equal(NextBuildingHieght.small, s.Game.nextBuildingHieght);
+		Assert.False(s.Game.isNextBuildingTall);
+		Play.Round(s, Play.Plain);
+		Assert.Equal(3, DataManager.me.Score);
 	}
 
 	[Fact]

@@ -109,6 +109,15 @@ public class RunEndTests
 		Assert.True(s.Click("Home_Btn"));
 		Assert.True(Play.Shown<MainMenuView>());
 		Play.StartPlaying(s);
+		// The first bridge after a restart missed, then a revive.
+		s.Game.isAdsEnabledMaster = true;
+		Play.Round(s, Play.Miss);
+		Play.Until(() => UIManager.GetView<GamePlayView>().RevivePopup.activeSelf);
+		Assert.True(s.Click("Revive_Btn"));
+		Assert.Equal(s.Game.PreviousBuilding.GetComponent<Building>().friendSpawnPoint.position, s.Scene.Hero.transform.position);
+		Assert.True(Play.Shown<GamePlayView>());
+		s.Game.isAdsEnabledMaster = false;
+		s.Frames(400);
 		Play.Round(s, Play.Miss);
 		Play.Until(() => Play.Shown<GameOverView>());
 		s.Key(KeyCode.Escape);

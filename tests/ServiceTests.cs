@@ -88,6 +88,6 @@ public class ServiceTests
 		Input.KeysHeld.Add(KeyCode.C);
 		s.Frames(3);
 		Input.KeysHeld.Clear();
-		Assert.All(new[] { "Demo0.jpeg", "Demo1.jpeg", "Demo2.jpeg" }, f => Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, f))));
+		Assert.All(new[] { "Demo0.png", "Demo1.png", "Demo2.png" }, f => Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, f))));
 	}
 }

@@ -89,7 +89,8 @@ namespace UnityEngine
 			return c;
 		}
 
-		public T GetComponent<T>() => (T)(object)components.FirstOrDefault(c => c is T && !c.destroyed);
+		public T GetComponent<T>() => destroyed ? throw new MissingReferenceException("GameObject " + name + " is destroyed and can no longer be read")
+			: (T)(object)components.FirstOrDefault(c => c is T && !c.destroyed);
 		public T[] GetComponents<T>() => components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray();
 
 		public T GetComponentInChildren<T>()
@@ -113,6 +114,11 @@ namespace UnityEngine
 			foreach (Transform child in transform.children) all.AddRange(child.gameObject.GetComponentsInChildren<T>());
 			return all.ToArray();
 		}
+	}
+
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException(string message) : base(message) { }
 	}
 
 	public class Component : Object
